@@ -15,6 +15,7 @@ namespace Robozzle
             string errormsg = "";
             try
             {
+                this.serialPort.PortName = System.Configuration.ConfigurationManager.AppSettings["PortName"];
                 this.serialPort.Open();
             }
             catch (System.Exception ex)
@@ -25,6 +26,20 @@ namespace Robozzle
             {
                 MessageBox.Show("Could not open Serial Port! " + errormsg, "Serial Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.lbLog.Text = "NOT CONNECTED";
+            }
+            else if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono's SerialPort never raises DataReceived: poll it on the UI thread instead.
+                Timer timer = new Timer(this.components);
+                timer.Interval = 100;
+                timer.Tick += (sender, e) =>
+                {
+                    if (this.serialPort.BytesToRead > 0)
+                    {
+                        this.serialPort_DataReceived(this.serialPort, null);
+                    }
+                };
+                timer.Start();
             }
            
 
