@@ -13,20 +13,21 @@ namespace Robozzle.Tests
         [Fact]
         public void RowsSentByTheRobotAreDrawnOnTheMap()
         {
+            string portName = System.Configuration.ConfigurationManager.AppSettings["PortName"];
             string robotPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/robot.py");
-            ProcessStartInfo startInfo = new ProcessStartInfo("python3", robotPath + " /tmp/robozzle-test");
+            ProcessStartInfo startInfo = new ProcessStartInfo("python3", robotPath + " " + portName);
             startInfo.UseShellExecute = false;
             startInfo.RedirectStandardInput = true;
             startInfo.RedirectStandardOutput = true;
             Process robot = Process.Start(startInfo);
             try
             {
-                Assert.Equal("robot on /tmp/robozzle-test", robot.StandardOutput.ReadLine());
+                Assert.Equal("robot on " + portName, robot.StandardOutput.ReadLine());
                 using (Robozzle form = new Robozzle())
                 {
                     ListView lstMap = (ListView)form.Controls["lstMap"];
                     Assert.Equal(80, lstMap.Items.Count);
-                    Assert.All(lstMap.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>(), sub => Assert.Equal(Color.Black, sub.BackColor));
+                    Assert.All(lstMap.Items.Cast<ListViewItem>().SelectMany(item => item.SubItems.Cast<ListViewItem.ListViewSubItem>()), sub => Assert.Equal(Color.Black, sub.BackColor));
 
                     robot.StandardInput.WriteLine("xgBa");
                     robot.StandardInput.WriteLine("qYZr");
