@@ -83,9 +83,14 @@ namespace Robozzle
 
         private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new SerialDataReceivedEventHandler(this.serialPort_DataReceived), sender, e);
+                return;
+            }
             try
             {
-                while (true)
+                while (this.serialPort.BytesToRead > 0)
                 {
                     this.mBuffer[this.mNoRecv] = this.serialPort.ReadByte();
                     this.mNoRecv++;
@@ -98,8 +103,8 @@ namespace Robozzle
                             this.mBuffer[this.mNoRecv] = this.serialPort.ReadByte();
                             this.mNoRecv++;
                         }
-                        addBox();
                         this.mNoRecv = 0;
+                        addBox();
                     }
                 }
             }

@@ -29,13 +29,17 @@ namespace Robozzle.Tests
                     Assert.Equal(80, lstMap.Items.Count);
                     Assert.All(lstMap.Items.Cast<ListViewItem>().SelectMany(item => item.SubItems.Cast<ListViewItem.ListViewSubItem>()), sub => Assert.Equal(Color.Black, sub.BackColor));
 
-                    robot.StandardInput.WriteLine("xgBa");
+                    // Row 0 runs past the grid's last column: the map must go on with row 1.
+                    robot.StandardInput.WriteLine("xgBa" + new string('x', 23));
                     robot.StandardInput.WriteLine("qYZr");
                     robot.StandardInput.Flush();
                     Stopwatch watch = Stopwatch.StartNew();
+                    TimeSpan longest = TimeSpan.Zero;
                     while (lstMap.Items[1].SubItems[2].Text != "Z" && watch.Elapsed.TotalSeconds < 10)
                     {
+                        Stopwatch step = Stopwatch.StartNew();
                         Application.DoEvents();
+                        longest = step.Elapsed > longest ? step.Elapsed : longest;
                     }
 
                     ListViewItem.ListViewSubItemCollection row0 = lstMap.Items[0].SubItems;
@@ -50,6 +54,8 @@ namespace Robozzle.Tests
                     Assert.Equal("*", row1[1].Text);
                     Assert.Equal(Color.Red, row1[2].BackColor);
                     Assert.Equal("Z", row1[2].Text);
+                    // Reading must not wait out the port's 500 ms read timeout on the UI thread.
+                    Assert.True(longest.TotalMilliseconds < 500, "UI blocked for " + longest);
                 }
             }
             finally
