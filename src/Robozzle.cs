@@ -32,13 +32,7 @@ namespace Robozzle
                 // Mono's SerialPort never raises DataReceived: poll it on the UI thread instead.
                 Timer timer = new Timer(this.components);
                 timer.Interval = 100;
-                timer.Tick += (sender, e) =>
-                {
-                    if (this.serialPort.BytesToRead > 0)
-                    {
-                        this.serialPort_DataReceived(this.serialPort, null);
-                    }
-                };
+                timer.Tick += (sender, e) => this.serialPort_DataReceived(this.serialPort, null);
                 timer.Start();
             }
            
