@@ -37,15 +37,15 @@ namespace Robozzle
             }
            
 
-            ColumnHeader[] columnHeader1 = new ColumnHeader[25];
-            int widthCulomn1 = this.lstMap.Width / 25;
+            ColumnHeader[] columnHeaders = new ColumnHeader[25];
+            int columnWidth = this.lstMap.Width / 25;
             for (int i = 0; i < 25; i++)
             {
-                columnHeader1[i] = new ColumnHeader();
-                columnHeader1[i].Width = widthCulomn1;
-                columnHeader1[i].Text = " ";
+                columnHeaders[i] = new ColumnHeader();
+                columnHeaders[i].Width = columnWidth;
+                columnHeaders[i].Text = " ";
             }
-            this.lstMap.Columns.AddRange(columnHeader1);
+            this.lstMap.Columns.AddRange(columnHeaders);
             
             for (int i = 0; i < 80; i++)
             {
