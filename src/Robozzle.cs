@@ -92,7 +92,7 @@ namespace Robozzle
 
                     if (this.mNoRecv >= 3)
                     {
-                        if (this.mNoRecv == 3 && (ushort)this.mBuffer[this.mNoRecv - 1] == (ushort)'Z')
+                        if (this.mNoRecv == 3 && this.mBuffer[this.mNoRecv - 1] == 'Z')
                         {
                             this.mBuffer[this.mNoRecv] = this.serialPort.ReadByte();
                             this.mNoRecv++;
